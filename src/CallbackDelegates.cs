@@ -1,0 +1,10 @@
+/// <summary>
+/// The overloads differ only by type-parameter count and take at most three arguments.
+/// </summary>
+public delegate void Callback();
+
+public delegate void Callback<T>(T arg1);
+
+public delegate void Callback<T, U>(T arg1, U arg2);
+
+public delegate void Callback<T, U, V>(T arg1, U arg2, V arg3);

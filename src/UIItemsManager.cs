@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Lifecycle hooks only; none of them changes the object.
+/// </summary>
+public class UIItemsManager : MonoBehaviour {
+
+	// Use this for initialization
+	void Awake () {
+		float yPos = transform.localPosition.y;
+	}
+	
+	void Start ()
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+}

@@ -48,6 +48,7 @@ public class CommunicationHelper : MonoBehaviour
 	
 	void ShowLB2Page()
 	{
+		VisitWeb(LB2Page);
 	}
 	
 	void ShowCompanyPage()
@@ -61,9 +62,9 @@ public class CommunicationHelper : MonoBehaviour
 		string url;
 		
 		url = CompanyPage;
-		// The second assignment replaces the first, and the URL is never opened.
+		// The second assignment replaces the first.
 		url = LB2Page;
-		
+		VisitWeb(url);
 	} 
 	
 	
@@ -74,7 +75,7 @@ public class CommunicationHelper : MonoBehaviour
 		// Leading blank lines leave room to write above the product and version details.
 		// GetVersion calls into Android and works only there.
 		string body = string.Format("\n\n\n\n\n\n\n\n\n\n\n{0} Version: {1}", GetProductName(), AppInfoHelper.GetVersion()  );
-		
+		EtceteraAndroid.showEmailComposer(ContactUsEmail, email, body, false);
 	}
 	
 	/// <summary>

@@ -7,7 +7,7 @@ public static class Extensions
 	/// <summary>
 	/// joins an array into a delimited string
 	/// </summary>
-	public static string ToString<T>( T[] array, string delimiter )
+	public static string ToString<T>( this T[] array, string delimiter )
 	{
 		// A null array gives null rather than an empty string.
 		if( array != null )
@@ -32,7 +32,7 @@ public static class Extensions
 	/// <summary>
 	/// joins a List into a delimited string
 	/// </summary>
-	public static string ToString<T>( List<T> list, string delimiter )
+	public static string ToString<T>( this List<T> list, string delimiter )
 	{
 		// A null list gives null, matching the array overload.
 		if( list != null )
@@ -55,7 +55,7 @@ public static class Extensions
 	/// <summary>
 	/// creates an array from a delimited string
 	/// </summary>
-	public static T[] ToString<T>( string delimString, string delimiter )
+	public static T[] ToString<T>( this string delimString, string delimiter )
 	{
 		// A null or empty input string gives null rather than an empty array.
 		if( !string.IsNullOrEmpty( delimString ) )
@@ -79,7 +79,7 @@ public static class Extensions
 	/// Converts element by element into a new array of the same length. The source array is left
 	/// unchanged.
 	/// </summary>
-	public static T[] ConvertArray<F, T>( F[] fromArray )
+	public static T[] ConvertArray<F, T>( this F[] fromArray )
 	{
 		T[] toArray = new T[fromArray.Length];
 		for( int i = 0; i < fromArray.Length; i++ )
@@ -90,7 +90,7 @@ public static class Extensions
 	/// <summary>
 	/// Works like ConvertArray, but collects the converted elements into a new List.
 	/// </summary>
-	public static List<T> ConvertList<F, T>( F[] fromArray )
+	public static List<T> ConvertList<F, T>( this F[] fromArray )
 	{
 		var toList = new List<T>();
 		for( int i = 0; i < fromArray.Length; i++ )

@@ -52,6 +52,8 @@ public class HUDController : MonoBehaviour
 		Messenger.AddListener(GameEvents.UI_BallSelected,OnBallButtonClicked);
 		Messenger.AddListener(GameEvents.Game_Pause,OnGamePauseMessage);
 		Messenger.AddListener(GameEvents.Game_Resume,OnGameResumeMessage);
+		Messenger<int>.AddListener(GameEvents.UI_BallUnlocked, ShowBallUnlockedDialog);
+		Messenger<int>.AddListener(GameEvents.UI_AlleyUnlocked, ShowAlleyUnlockedDialog);
 		
 		// These paths must match the end-of-game screen hierarchy. FindChild returns null for a
 		// wrong path, and GetComponent on it then throws.
@@ -71,6 +73,8 @@ public class HUDController : MonoBehaviour
 		Messenger.RemoveListener(GameEvents.UI_BallSelected,OnBallButtonClicked);
 		Messenger.RemoveListener(GameEvents.Game_Pause,OnGamePauseMessage);
 		Messenger.RemoveListener(GameEvents.Game_Resume,OnGameResumeMessage);
+		Messenger<int>.RemoveListener(GameEvents.UI_BallUnlocked, ShowBallUnlockedDialog);
+		Messenger<int>.RemoveListener(GameEvents.UI_AlleyUnlocked, ShowAlleyUnlockedDialog);
 	}
 	
 	/// <summary>
@@ -105,7 +109,16 @@ public class HUDController : MonoBehaviour
 			fingerControl.enabled = false;
 	}
 	private void HandleEndOfGameStart() {
-		HandleEndOfGame();
+		// Adds this game's score to the stored running total and counts one more game.
+		int total = PrefsManager.AddToTotalRunningPoints(_scoreMgr.CurrentTotal());
+		int games = PrefsManager.AddToTotalGames();
+		
+		// An unlock shows its dialog first; its OK continues into HandleEndOfGame.
+		int ball = _lockManager.UnlockBalls(total);
+		int alley = _lockManager.UnlockAlleys(total);
+		if(ball < 0 && alley < 0) {
+			HandleEndOfGame();
+		}
 	}
 	
 	private void HandleEndOfGame() {
@@ -114,10 +127,6 @@ public class HUDController : MonoBehaviour
 		pauseButton.controlIsEnabled = false;
 		ballButton.controlIsEnabled = false;
 
-		// Adds this game's score to the stored running total and counts one more game.
-		int total = PrefsManager.AddToTotalRunningPoints(_scoreMgr.CurrentTotal());
-		int games = PrefsManager.AddToTotalGames();
-		
 		_earnedText.Text = Common.FormatCost(VirtualCurrencyManager.Instance.CurrentGameBucks, 1000000);
 		_bonusText.Text = Common.FormatCost(VirtualCurrencyManager.Instance.CurrentBonusBucks, 1000000);
 		_totalText.Text = Common.FormatCost(VirtualCurrencyManager.Instance.CurrentBucks, 100000000);
@@ -221,11 +230,13 @@ public class HUDController : MonoBehaviour
 	private void Quit() {
 		Messenger.Broadcast(GameEvents.Game_QuitCurrent);
 		Messenger.Broadcast(GameEvents.Game_Resume);
+		Application.LoadLevel("Menu");
 	}
 	
 	private void Menu() {
 		Messenger.Broadcast(GameEvents.Game_QuitCurrent);
 		Messenger.Broadcast(GameEvents.Game_Resume);
+		Application.LoadLevel("Menu");
 	}
 	
 	/// <summary>
@@ -267,8 +278,7 @@ public class HUDController : MonoBehaviour
 	{
 		Common.MoveLocalZ(ballButton.gameObject, -1f);	
 		unlockedDialog.Dismiss();
-		// Continues into the end-of-game flow, so the running total and games count are updated
-		// here too.
+		// Continues into the end-of-game flow.
 		HandleEndOfGame();
 	}
 	

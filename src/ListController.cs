@@ -8,6 +8,7 @@ public class ListController : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
+		AddBalls();
 	}
 
 	/// <summary>

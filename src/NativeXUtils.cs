@@ -46,6 +46,20 @@ public class NativeXUtils : MonoBehaviour
 		StartNativeX();
     }
 
+    // Unhooks what EnableCallbacks hooked up, so a destroyed instance no longer hears the SDK.
+    void OnDestroy()
+    {
+        NativeXHandler.e_didSDKinitialize     -= didSDKInititialize;
+        NativeXHandler.e_didFeaturedOfferLoad -= didFeaturedOfferLoad;
+        NativeXHandler.e_didInterstitialLoad  -= didInterstitialLoad;
+        NativeXHandler.e_actionCompleted      -= actionComplete;
+        NativeXHandler.e_actionFailed         -= actionFailed;
+        NativeXHandler.e_userLeavingApplication -= userLeavingApplication;
+        NativeXHandler.e_balanceTransfered      -= balanceTransfered;
+        NativeXHandler.e_receiptId              -= receiptId;
+        NativeXHandler.e_didPerformAction       -= didPerformAction;
+    }
+
     #endregion
 
     #region NativeX Handler Callbacks

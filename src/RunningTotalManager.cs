@@ -8,6 +8,7 @@ public class RunningTotalManager : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
+		SetPoints();
 	}
 	
 	/// <summary>

@@ -55,6 +55,7 @@ public class ScoreManager : MonoBehaviour {
             frameScores[cnt] = frame;
         }
 
+        Messenger.Broadcast(GameEvents.Game_NewGame);
     }
 
     void Awake()
@@ -443,11 +444,13 @@ public class ScoreManager : MonoBehaviour {
             {
                 //send info along to streamers... I mean autoball... I mean Leaver
                 Messenger<int>.Broadcast(GameEvents.RollResult_Conversion, leave);
+                Messenger.Broadcast(GameEvents.Pin_Spare);
             }
             else if (roll == 3 && frameScores[9].IsStrike && rollScores[roll - 1] + rollScores[roll - 2] == 10)
             {
                 //implies spare on the last frame... send info along
                 Messenger<int>.Broadcast(GameEvents.RollResult_Conversion, leave);
+                Messenger.Broadcast(GameEvents.Pin_Spare);
             }
         }
     }
@@ -456,6 +459,7 @@ public class ScoreManager : MonoBehaviour {
     {
         //special case mark that happens every time there is a strike, doesn't break combo meters
         strikeCounter++;
+        Messenger.Broadcast(GameEvents.Pin_AnyStrike);
 
         // Named events cover streaks of 1 to 4. Beyond that, only the bagger event carries the
         // count.

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows either the on or the off button from the stored sound setting. Toggling only broadcasts
-/// Prefs_SetSound; this class does not write the setting.
+/// Shows either the on or the off button from the stored sound setting. Toggling stores the setting
+/// and broadcasts Prefs_SetSound.
 /// </summary>
 public class SoundButtonHandler : MonoBehaviour {
 
@@ -42,6 +42,7 @@ public class SoundButtonHandler : MonoBehaviour {
 	{
 		_isSoundOn = !_isSoundOn;
 		SetSoundButton(_isSoundOn);
+		PrefsManager.SetSound(_isSoundOn);
 		Messenger<bool>.Broadcast(GameEvents.Prefs_SetSound, _isSoundOn);
 		
 	}

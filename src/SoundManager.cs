@@ -4,7 +4,7 @@ public class SoundManager : MonoBehaviour
 {
 
 	/// <summary>
-	/// Plays at the world origin at full volume.
+	/// Plays at the world origin at full volume. Nothing plays while the sound setting is off.
 	/// </summary>
 	public static AudioSource PlayAudioClip(AudioClip clip)
 	{
@@ -13,6 +13,10 @@ public class SoundManager : MonoBehaviour
 	
 	public static AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume)
 	{
+		if(!PrefsManager.GetSound())
+		{
+			return null;
+		}
 
 		GameObject go 	= new GameObject("One shot audio");
 		go.transform.position = position;

@@ -56,7 +56,8 @@ public static class Scenes
 		Add<NativePlatformHelper>("NativePlatformHelper");
 	}
 
-	// The high-score or last-game screen: its header, ten round slots and the Back and Quit buttons.
+	// The high-score or last-game screen: its header, ten round slots, the Back and Quit buttons and its manager,
+	// which fills it as the panel first comes in.
 	static void ScoreScreen(GameObject parent, bool endGame)
 	{
 		GameObject top = Obj("Top", Obj("Screen", parent));
@@ -68,7 +69,7 @@ public static class Scenes
 		}
 		Add<UIButton>("Back", parent);
 		Add<UIButton>("Quit", parent);
-		ScoreScreenManager manager = Add<ScoreScreenManager>("ScoreScreenManager");
+		ScoreScreenManager manager = Add<ScoreScreenManager>("ScoreScreenManager", parent);
 		manager.IsEndGameScreen = endGame;
 		manager.ScorePanel = parent.GetComponent<UIPanel>();
 	}
@@ -83,9 +84,7 @@ public static class Scenes
 	static void BuildMenu()
 	{
 		GameObject ui = Obj("UI");
-		UIPanelManager manager = PanelManager();
 		UIPanel main = Panel("MainPanel", ui);
-		manager.initialPanel = main;
 		Obj("DeluxeLogo", main.gameObject);
 		Add<UIButton>("NewLanesButton", main.gameObject);
 		Add<UIButton>("OpenFeintButton", main.gameObject);
@@ -139,6 +138,8 @@ public static class Scenes
 		back.AddComponent<ResizeCanvas>();
 		Prompts(upgrade, needPoints);
 		Services();
+		// Last, so the menu's controllers have started before the main panel comes in.
+		PanelManager().initialPanel = main;
 	}
 
 	static GameObject PopText()

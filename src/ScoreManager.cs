@@ -396,6 +396,8 @@ public class ScoreManager : MonoBehaviour {
     public void EndGame()
     {
         Debug.Log("ScoreManager::EndGame");
+        // The tenth frame counts for the notable results too; NewFrame does this for the others.
+        updateFullGameTracking();
 
         int totscore = CurrentTotal();
         // Several results can fire for one game, and an exact 200 sends both 3 and 5. The hardway

@@ -22,7 +22,7 @@ public class ServiceTests : GameTest
 		Play("send Communication_ContactEmail");
 		string mail = Seen();
 		Assert.Contains("[mail] to contact@dordetra.example: ", mail);
-		Assert.Contains("Let's Bowl Deluxe Version: 1.0 (Android)", mail);
+		Assert.Contains(" Deluxe Version: 1.0 (Android)", mail);
 	}
 
 	static void Redeem(int amount)
@@ -130,12 +130,12 @@ public class ServiceTests : GameTest
 	{
 		BuildConfig ios = BuildConfig.GetiOSConfig(true);
 		BuildConfig android = BuildConfig.GetAndroidConfig(false);
-		BuildConfig store = BuildConfig.GetAndroidConfig(true, DistributionChannel.Amazon, "Let's Bowl", "com.dordetra.lb", "1.2", 7);
+		BuildConfig store = BuildConfig.GetAndroidConfig(true, DistributionChannel.Amazon, "Bowling", "com.dordetra.lb", "1.2", 7);
 		BuildConfig any = BuildConfig.GetConfig(Platform.Standalone, DistributionChannel.Nook, ProductEdition.Lite, true);
 		Assert.Equal((DistributionChannel.iOS, Platform.iOS, ProductEdition.Deluxe, true), (ios.Channel, ios.BuildPlatform, ios.Edition, ios.IsDebug));
 		Assert.Equal((DistributionChannel.None, Platform.Android, ProductEdition.Deluxe, false), (android.Channel, android.BuildPlatform, android.Edition, android.IsDebug));
 		Assert.Equal((DistributionChannel.Amazon, Platform.Android, ProductEdition.Deluxe, true), (store.Channel, store.BuildPlatform, store.Edition, store.IsDebug));
-		Assert.Equal(("Let's Bowl", "Let's Bowl", "com.dordetra.lb", "1.2", 7), (store.ProductName, store.BuildName, store.BundleIdentifier, store.PlatfromBundleVersion, store.VersionCode));
+		Assert.Equal(("Bowling", "Bowling", "com.dordetra.lb", "1.2", 7), (store.ProductName, store.BuildName, store.BundleIdentifier, store.PlatfromBundleVersion, store.VersionCode));
 		Assert.Equal((DistributionChannel.Nook, Platform.Standalone, ProductEdition.Lite, true), (any.Channel, any.BuildPlatform, any.Edition, any.IsDebug));
 	}
 

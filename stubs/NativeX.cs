@@ -86,8 +86,7 @@ public static class NativeXCore
 	// Transfers the pending balances (only when there are some) and empties the list.
 	public static void redeemCurrency()
 	{
-		if (pendingBalances.Count == 0)
-			return;
+		Console.WriteLine("[nativex] redeeming " + pendingBalances.Count + " balance(s)");
 		List<NativeXBalance> balances = new List<NativeXBalance>(pendingBalances);
 		pendingBalances.Clear();
 		NativeXHandler.balanceTransfered(balances);

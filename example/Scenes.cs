@@ -57,8 +57,8 @@ public static class Scenes
 	}
 
 	// The high-score or last-game screen: its header, ten round slots, the Back and Quit buttons and its manager,
-	// which fills it as the panel first comes in.
-	static void ScoreScreen(GameObject parent, bool endGame)
+	// which fills it as the panel first comes in; the HUD refills the last-game one after each game.
+	static ScoreScreenManager ScoreScreen(GameObject parent, bool endGame)
 	{
 		GameObject top = Obj("Top", Obj("Screen", parent));
 		Add<SpriteText>("ScoreText", top);
@@ -72,6 +72,7 @@ public static class Scenes
 		ScoreScreenManager manager = Add<ScoreScreenManager>("ScoreScreenManager", parent);
 		manager.IsEndGameScreen = endGame;
 		manager.ScorePanel = parent.GetComponent<UIPanel>();
+		return manager;
 	}
 
 	static void Prompts(UIPanel upgrade, UIPanel needPoints)
@@ -201,7 +202,7 @@ public static class Scenes
 		Add<SpriteText>("EarnedText", dialog);
 		Add<SpriteText>("BonusText", dialog);
 		Add<SpriteText>("HaveText", dialog);
-		ScoreScreen(endOfGame.gameObject, true);
+		controller.endOfGameScores = ScoreScreen(endOfGame.gameObject, true);
 		controller.endOfGameScreen = endOfGame;
 		controller.scoreBoard = frames;
 		controller.pinStatus = pins;

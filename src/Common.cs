@@ -13,12 +13,13 @@ public static class Common
 	public static readonly System.Random Rand = new System.Random(1);
 
 	/// <summary>
-	/// Points of the running total at which each ball / alley unlocks (index = item).
+	/// Points of the running total at which each ball / alley unlocks (index = item). Ball and alley
+	/// thresholds lie at least one 300 game apart, so each unlock gets the dialog to itself.
 	/// </summary>
 	public static class Const
 	{
 		public static readonly int[] NewBallThresholds = { 0, 300, 600, 1000, 1500, 2500 };
-		public static readonly int[] NewAlleyThresholds = { 0, 1000, 3000 };
+		public static readonly int[] NewAlleyThresholds = { 0, 2000, 3000 };
 	}
 
 	/// <summary>

@@ -11,6 +11,7 @@ public class HUDController : MonoBehaviour
 	public UIButton pauseButton;
 	public UIButton ballButton;
 	public UIPanelBase endOfGameScreen;
+	public ScoreScreenManager endOfGameScores;
 	public GameObject scoreBoard;
 	public GameObject pinStatus;
 	public UIPanelBase ballPanel;
@@ -150,6 +151,7 @@ public class HUDController : MonoBehaviour
 		
 		if(show) {
 			PrefsManager.SaveGame(_scoreMgr.frameScores);
+			endOfGameScores.ShowLastGameScoreFromPrefs();
 			AdManager.ShowInterstitial(NativeXAdPlacementKeys.ENDOFGAME);
 		}
 

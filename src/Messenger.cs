@@ -48,44 +48,12 @@ public static class Messenger<T>
 
 public static class Messenger<T, U>
 {
-	public static void AddListener(string eventType, Callback<T, U> handler)
-	{
-		MessengerInternal.AddListener(eventType, handler);
-	}
-
-	public static void RemoveListener(string eventType, Callback<T, U> handler)
-	{
-		MessengerInternal.RemoveListener(eventType, handler);
-	}
-
 	public static void Broadcast(string eventType, T arg1, U arg2)
 	{
 		Callback<T, U> callback = MessengerInternal.GetListeners<Callback<T, U>>(eventType);
 		if (callback != null)
 		{
 			callback(arg1, arg2);
-		}
-	}
-}
-
-public static class Messenger<T, U, V>
-{
-	public static void AddListener(string eventType, Callback<T, U, V> handler)
-	{
-		MessengerInternal.AddListener(eventType, handler);
-	}
-
-	public static void RemoveListener(string eventType, Callback<T, U, V> handler)
-	{
-		MessengerInternal.RemoveListener(eventType, handler);
-	}
-
-	public static void Broadcast(string eventType, T arg1, U arg2, V arg3)
-	{
-		Callback<T, U, V> callback = MessengerInternal.GetListeners<Callback<T, U, V>>(eventType);
-		if (callback != null)
-		{
-			callback(arg1, arg2, arg3);
 		}
 	}
 }

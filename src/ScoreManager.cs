@@ -461,7 +461,6 @@ public class ScoreManager : MonoBehaviour {
     {
         //special case mark that happens every time there is a strike, doesn't break combo meters
         strikeCounter++;
-        Messenger.Broadcast(GameEvents.Pin_AnyStrike);
 
         // Named events cover streaks of 1 to 4. Beyond that, only the bagger event carries the
         // count.
@@ -483,6 +482,7 @@ public class ScoreManager : MonoBehaviour {
                 break;  //keep sending the bagger event
             
         }
+        Messenger.Broadcast(GameEvents.Pin_AnyStrike);
         Messenger<int>.Broadcast(GameEvents.Pin_Bagger, strikeCounter); // nth bagger in a row
     }
 

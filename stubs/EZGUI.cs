@@ -8,13 +8,7 @@ public class EZTransition
 {
 	public delegate void OnTransitionEndDelegate(EZTransition transition);
 
-	public readonly string name;
 	private OnTransitionEndDelegate _end;
-
-	public EZTransition(string name)
-	{
-		this.name = name;
-	}
 
 	public void AddTransitionEndDelegate(OnTransitionEndDelegate del) { _end += del; }
 	internal void End() { if (_end != null) _end(this); }
@@ -38,7 +32,7 @@ public class UIPanelBase : MonoBehaviour
 	{
 		EZTransition t;
 		if (!_transitions.TryGetValue(transName, out t))
-			_transitions[transName] = t = new EZTransition(transName);
+			_transitions[transName] = t = new EZTransition();
 		return t;
 	}
 
@@ -144,7 +138,7 @@ public class UIPanelManager : MonoBehaviour
 
 public class SpriteText : MonoBehaviour
 {
-	public string text = "";
+	private string text = "";
 
 	public string Text
 	{
@@ -155,7 +149,7 @@ public class SpriteText : MonoBehaviour
 
 public class UIButton : MonoBehaviour
 {
-	public string text = "";
+	private string text = "";
 	public bool controlIsEnabled = true;
 
 	public bool IsHidden { get; private set; }

@@ -6,27 +6,19 @@ using System.Collections.Generic;
 public class NativeXAndroid
 {
 	public readonly int AppId;
-	public readonly string PackageName, AppName, Publisher;
+	public readonly string AppName;
 
 	public NativeXAndroid(int appId, string packageName, string appName, string publisher)
 	{
 		AppId = appId;
-		PackageName = packageName;
 		AppName = appName;
-		Publisher = publisher;
 	}
 }
 
 public class NativeXiOS
 {
-	public readonly int AppId;
-	public readonly string AppName, Publisher;
-
 	public NativeXiOS(int appId, string appName, string publisher)
 	{
-		AppId = appId;
-		AppName = appName;
-		Publisher = publisher;
 	}
 }
 
@@ -36,7 +28,7 @@ public class NativeXBalance
 	public string DisplayName, ExternalCurrencyId, Id;
 }
 
-// One event per SDK callback, and a method of the same name without "e_" that raises it.
+// One event per SDK callback; a method of the same name without "e_" raises each that the stand-in reports.
 public static class NativeXHandler
 {
 	public static event Action<bool> e_didSDKinitialize;
@@ -53,11 +45,7 @@ public static class NativeXHandler
 	public static void didFeaturedOfferLoad(bool ok) { if (e_didFeaturedOfferLoad != null) e_didFeaturedOfferLoad(ok); }
 	public static void didInterstitialLoad(string placement) { if (e_didInterstitialLoad != null) e_didInterstitialLoad(placement); }
 	public static void actionCompleted(string action) { if (e_actionCompleted != null) e_actionCompleted(action); }
-	public static void actionFailed(string action) { if (e_actionFailed != null) e_actionFailed(action); }
-	public static void userLeavingApplication(bool leaving) { if (e_userLeavingApplication != null) e_userLeavingApplication(leaving); }
 	public static void balanceTransfered(List<NativeXBalance> balances) { if (e_balanceTransfered != null) e_balanceTransfered(balances); }
-	public static void receiptId(string id) { if (e_receiptId != null) e_receiptId(id); }
-	public static void didPerformAction(bool ok) { if (e_didPerformAction != null) e_didPerformAction(ok); }
 }
 
 public static class NativeXCore
@@ -65,7 +53,7 @@ public static class NativeXCore
 	// Action numbers as the game's NativeXAction enum has them.
 	private const string WebOfferwall = "2", FeaturedOffer = "3", Interstitial = "6";
 
-	// Currency waiting to be redeemed; the host or a test adds to it.
+	// Currency waiting to be redeemed; only a test's own call adds to it.
 	public static List<NativeXBalance> pendingBalances = new List<NativeXBalance>();
 
 	public static void initialization(NativeXAndroid android, NativeXiOS ios)
@@ -83,7 +71,7 @@ public static class NativeXCore
 	public static void showInterstitial(string placement) { Show("interstitial " + placement, Interstitial); }
 	public static void showRewardWebOfferwall() { Show("web offer wall", WebOfferwall); }
 
-	// Transfers the pending balances (only when there are some) and empties the list.
+	// Transfers the pending balances, an empty list too, and empties the list.
 	public static void redeemCurrency()
 	{
 		Console.WriteLine("[nativex] redeeming " + pendingBalances.Count + " balance(s)");

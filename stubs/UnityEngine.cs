@@ -85,18 +85,15 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		private bool _active = true;
 
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			this.name = name;
 			Player.Live.Add(this);
 			AddComponent(typeof(Transform));
-			foreach (Type t in components)
-				AddComponent(t);
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public GameObject gameObject { get { return this; } }
 
 		public bool active { get { return _active; } set { _active = value; } }
 
@@ -235,7 +232,6 @@ namespace UnityEngine
 				p._children.Add(this);
 		}
 
-		public int childCount { get { return _children.Count; } }
 		public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
 
 		// Follows "a/b/c" down through the children by name.

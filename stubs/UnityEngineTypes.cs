@@ -27,11 +27,7 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-		public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
-		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 
-		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
 		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
@@ -73,7 +69,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Material() { }
-		public Material(string name) { this.name = name; }
 	}
 
 	public class AudioClip : Object
@@ -130,7 +125,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get { return (float)Player.now; } }
-		public static float deltaTime { get { return Player.FrameTime; } }
 	}
 
 	// Fixed seed, so runs repeat; Player.Reset starts the sequence over.
@@ -251,8 +245,6 @@ namespace UnityEngine
 
 		public void CallStatic(string method, params object[] args) { Answer<object>(method, args); }
 		public T CallStatic<T>(string method, params object[] args) { return Answer<T>(method, args); }
-		public void Call(string method, params object[] args) { Answer<object>(method, args); }
-		public T Call<T>(string method, params object[] args) { return Answer<T>(method, args); }
 
 		// An object field with no answer set stands for itself: ToString gives the field's name.
 		public T GetStatic<T>(string field)

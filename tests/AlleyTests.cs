@@ -30,6 +30,9 @@ public class AlleyTests : GameTest
 		Assert.Contains("[sound] SpareCheer", spare);
 		Assert.Contains("[text] PopText(Clone): STRIKE!", strike);
 		Assert.Contains("[sound] StrikeCheer", strike);
+		ScoringTests.Bowl("XX");
+		Player.Wait(1.3f);
+		Assert.Contains("[sound] Turkey", Seen());
 	}
 
 	[Fact]
@@ -75,6 +78,8 @@ public class AlleyTests : GameTest
 		Assert.Contains("[panel] EndOfGameScreen out", Seen());
 		Assert.Equal(1, ScoreManager.Instance.frame);
 		Assert.Equal(Enumerable.Range(1, 10), StandingPins());
+		ScoringTests.Bowl(string.Concat(Enumerable.Repeat("1-", 10)));
+		Assert.Contains("[text] ScoreText: Score: 10", Seen());
 	}
 
 	[Fact]
@@ -113,5 +118,10 @@ public class AlleyTests : GameTest
 		Play("press HUDController OnUnlockDialogOK");
 		Assert.Equal(Common.Const.NewAlleyThresholds[1], PrefsManager.GetTotalRunningPoints());
 		Assert.Equal(2, PrefsManager.GetTotalGames());
+		// No 300 game reaches a ball and an alley threshold together: both would want the one dialog.
+		foreach(int alley in Common.Const.NewAlleyThresholds.Skip(1))
+		{
+			Assert.DoesNotContain(Common.Const.NewBallThresholds, ball => System.Math.Abs(alley - ball) < 300);
+		}
 	}
 }

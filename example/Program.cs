@@ -153,13 +153,6 @@ public static class Program
 	{
 		UIButton button = t.GetComponent<UIButton>();
 		Renderer renderer = t.GetComponent<Renderer>();
-		for(Transform p = t; p != null; p = p.parent)
-		{
-			if(!p.gameObject.active)
-			{
-				return false;
-			}
-		}
-		return !(button && button.IsHidden) && !(renderer && !renderer.enabled);
+		return t.gameObject.activeInHierarchy && !(button && button.IsHidden) && !(renderer && !renderer.enabled);
 	}
 }

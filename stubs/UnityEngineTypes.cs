@@ -68,7 +68,6 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Material() { }
 	}
 
 	public class AudioClip : Object

@@ -14,8 +14,9 @@ public static class Extensions
 		{
 			var sb = new StringBuilder();
 			// The first element goes in without a delimiter, so the delimiter only ever appears
-			// between items. For example, {1,2,3} with "-" gives "1-2-3".
-			sb.Append( array[0] );
+			// between items. For example, {1,2,3} with "-" gives "1-2-3". An empty array gives "".
+			if( array.Length > 0 )
+				sb.Append( array[0] );
 
 			for( int i = 1; i < array.Length; i++ )
 			{
@@ -38,7 +39,8 @@ public static class Extensions
 		if( list != null )
 		{
 			var sb = new StringBuilder();
-			sb.Append( list[0] );
+			if( list.Count > 0 )
+				sb.Append( list[0] );
 
 			for( int i = 1; i < list.Count; i++ )
 			{

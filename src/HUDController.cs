@@ -64,7 +64,10 @@ public class HUDController : MonoBehaviour
 	}
 	
 	void Update() {
-		if(Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu)) {
+		// The end-of-game screen keeps the keys off; an open ball picker closes before the pause.
+		if(!showingEndOfGame && (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu))) {
+			if(isSelectingBall)
+				OnBallButtonClicked();
 			TogglePause();
 		}
 	}

@@ -20,7 +20,9 @@ public class NativePlatformHelper : MonoBehaviour
             {
                 if( _instance == null )
                 {
-                    _instance = new NativePlatformHelper( );
+                    _instance = FindObjectOfType( typeof( NativePlatformHelper ) ) as NativePlatformHelper;
+                    if( _instance == null )
+                        _instance = new GameObject( "NativePlatformHelper" ).AddComponent<NativePlatformHelper>( );
                 }
                 return _instance;
             }

@@ -34,11 +34,15 @@ public class NativeXUtils : MonoBehaviour
     void Start()
     {
         Debug.Log ("NXU:NativeX Starting...");
-		// The first instance to start becomes the static Instance. Later instances keep it, but
-		// each one still hooks up callbacks and starts NativeX.
+		// The first instance to start becomes the static Instance, and only it hooks up callbacks
+		// and starts NativeX, so a transfer is credited once.
 		if (_instance == null)
 		{
 			_instance = this;
+		}
+		else
+		{
+			return;
 		}
 		// The callbacks are wired before initialization, so the SDK's init result event can be
 		// received.

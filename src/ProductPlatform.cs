@@ -7,6 +7,6 @@ public enum ProductPlatform
 	Android = 2,
 	Windows = 3,
 	OSX = 4,
-	Web = 4,
+	Web = 6,
 	UEditor = 5
 }

@@ -435,9 +435,9 @@ public class ScoreManager : MonoBehaviour {
             pinKDStatus[pinNumber - 1] = true;
             rollScores[roll - 1]++;
 
-            // Ten on any ball broadcasts a strike, including the tenth frame's second or third
-            // ball on a fresh rack.
-            if (rollScores[roll - 1] == 10)
+            // Ten on a fresh rack broadcasts a strike: a first ball, or the tenth frame's second or
+            // third ball after a mark. Ten after a ball that knocked none is a spare.
+            if (rollScores[roll - 1] == 10 && (roll == 1 || rollScores[roll - 2] > 0))
             {
                 //strike.... strike master!!
                 BroadcastStrike();

@@ -133,9 +133,7 @@ public class SoundController : MonoBehaviour
 	
 	void PlayTurkeySound()
 	{
-		// This checks spareCheers, not turkeySound, so an empty spare list also silences the
-		// turkey sound.
-		if(playCheers == false || spareCheers.Length == 0 || playedSoundForThisFrame == true)
+		if(playCheers == false || turkeySound == null || playedSoundForThisFrame == true)
 			return;
 		
 		playedSoundForThisFrame = true;

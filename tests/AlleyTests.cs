@@ -60,6 +60,11 @@ public class AlleyTests : GameTest
 		Play("send UI_BallSelected");
 		Assert.Contains("[panel] BallPanel out", Seen());
 		Assert.True(flick.enabled);
+		// Pausing over the picker closes it, and the next press opens it again.
+		Play("press HUDController OnBallButtonClicked", "key Escape", "key Escape");
+		Assert.True(flick.enabled);
+		Play("press HUDController OnBallButtonClicked");
+		Assert.Contains("[panel] BallPanel in", Seen());
 	}
 
 	[Fact]
@@ -74,6 +79,8 @@ public class AlleyTests : GameTest
 		Assert.Contains("[text] HaveText: " + (21 + CommerceSettings.SpareBonus + CommerceSettings.StrikeBonus), seen);
 		Assert.Contains("[text] ScoreText: Score: 31", seen);
 		Assert.Equal(31, PrefsManager.GetScoreList()[0]);
+		Play("key Escape");
+		Assert.DoesNotContain("PauseScreen", Seen());
 		Play("press HUDController PlayAgain");
 		Assert.Contains("[panel] EndOfGameScreen out", Seen());
 		Assert.Equal(1, ScoreManager.Instance.frame);

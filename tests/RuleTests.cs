@@ -53,6 +53,8 @@ public class RuleTests : GameTest
 		Assert.Equal("1,0,1", new[] { 1, 0, 1 }.ToString<int>(","));
 		Assert.Equal("a-b", new List<string> { "a", "b" }.ToString<string>("-"));
 		Assert.Null(((int[])null).ToString<int>(","));
+		Assert.Equal("", new int[0].ToString<int>(","));
+		Assert.Equal("", new List<string>().ToString<string>("-"));
 		Assert.Equal(new[] { 1, 2, 3 }, "1;2;3".ToString<int>(";"));
 		Assert.Equal(new[] { 4, 5 }, "4,5".ToString<int>(""));
 		Assert.Null("".ToString<int>(","));

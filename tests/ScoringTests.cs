@@ -73,21 +73,21 @@ public class ScoringTests : GameTest
 	public void StrikeStreaksAreCounted()
 	{
 		List<string> seen = new List<string>();
-		string[] names = { GameEvents.Pin_Strike, GameEvents.Pin_Double, GameEvents.Pin_Turkey, GameEvents.Pin_Hambone };
+		string[] names = { GameEvents.Pin_Strike, GameEvents.Pin_Double, GameEvents.Pin_Turkey, GameEvents.Pin_Hambone, GameEvents.Pin_Spare };
 		Callback[] named = names.Select(n => (Callback)(() => seen.Add(n))).ToArray();
 		Callback<int> bagger = n => seen.Add(n.ToString());
 		Load("Alley_1");
-		for(int i = 0; i < 4; i++)
+		for(int i = 0; i < names.Length; i++)
 		{
 			Messenger.AddListener(names[i], named[i]);
 		}
 		Messenger<int>.AddListener(GameEvents.Pin_Bagger, bagger);
-		Bowl("XXXXX72X");
-		for(int i = 0; i < 4; i++)
+		Bowl("XXXXX72-/X");	// ten after a gutter ball is a spare
+		for(int i = 0; i < names.Length; i++)
 		{
 			Messenger.RemoveListener(names[i], named[i]);
 		}
 		Messenger<int>.RemoveListener(GameEvents.Pin_Bagger, bagger);
-		Assert.Equal("Pin_Strike 1 Pin_Double 2 Pin_Turkey 3 Pin_Hambone 4 5 Pin_Strike 1", string.Join(" ", seen));
+		Assert.Equal("Pin_Strike 1 Pin_Double 2 Pin_Turkey 3 Pin_Hambone 4 5 Pin_Spare Pin_Strike 1", string.Join(" ", seen));
 	}
 }

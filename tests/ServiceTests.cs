@@ -44,6 +44,8 @@ public class ServiceTests : GameTest
 		Assert.Contains("[nativex] showing featured offer", shown);
 		Assert.Contains("[nativex] showing web offer wall", shown);
 		Assert.Contains("[panel] NeedPointsPanel out", shown);
+		new GameObject("NativeXUtils").AddComponent<NativeXUtils>();
+		Player.Step();
 		Redeem(5);
 		Play("load Alley_1", "load Menu");
 		Redeem(7);

@@ -70,12 +70,12 @@ public class CommunicationHelper : MonoBehaviour
 	
 	void SendContactEmail()
 	{
-		string email 	= "Contact ValnoVo Studios ";
+		string subject 	= "Contact ValnoVo Studios ";
 	
 		// Leading blank lines leave room to write above the product and version details.
 		// GetVersion calls into Android and works only there.
 		string body = string.Format("\n\n\n\n\n\n\n\n\n\n\n{0} Version: {1}", GetProductName(), AppInfoHelper.GetVersion()  );
-		EtceteraAndroid.showEmailComposer(ContactUsEmail, email, body, false);
+		EtceteraAndroid.showEmailComposer(ContactUsEmail, subject, body, false);
 	}
 	
 	/// <summary>

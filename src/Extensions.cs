@@ -57,7 +57,7 @@ public static class Extensions
 	/// <summary>
 	/// creates an array from a delimited string
 	/// </summary>
-	public static T[] ToString<T>( this string delimString, string delimiter )
+	public static T[] ToArray<T>( this string delimString, string delimiter )
 	{
 		// A null or empty input string gives null rather than an empty array.
 		if( !string.IsNullOrEmpty( delimString ) )

@@ -55,7 +55,7 @@ public class NativePlatformHelper : MonoBehaviour
 		}
 	}
 	
-	public int GetadgeCount()
+	public int GetBadgeCount()
 	{
 		if(BuildSettings.Platform == Platform.iOS)
 			return EtceteraBinding.getBadgeCount();
@@ -264,9 +264,9 @@ public class NativePlatformHelper : MonoBehaviour
         {
             using(AndroidJavaObject activity = player.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                using(AndroidJavaObject rateUsPopUp = new AndroidJavaClass("com.dordetra.unity.ad.DALTETECAppInfo"))
+                using(AndroidJavaObject appInfo = new AndroidJavaClass("com.dordetra.unity.ad.DALTETECAppInfo"))
                 {
-					availMem = rateUsPopUp.CallStatic<long>("GetAvailMemory", activity);
+					availMem = appInfo.CallStatic<long>("GetAvailMemory", activity);
                 }
             }
         }
@@ -281,9 +281,9 @@ public class NativePlatformHelper : MonoBehaviour
         {
             using(AndroidJavaObject activity = player.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                using(AndroidJavaObject rateUsPopUp = new AndroidJavaClass("com.dordetra.unity.ad.DALTETECAppInfo"))
+                using(AndroidJavaObject appInfo = new AndroidJavaClass("com.dordetra.unity.ad.DALTETECAppInfo"))
                 {
-					hasMarket = rateUsPopUp.CallStatic<bool>("HasMarket", activity);
+					hasMarket = appInfo.CallStatic<bool>("HasMarket", activity);
 					
                 }
             }

@@ -198,18 +198,18 @@ public class NativeXUtils : MonoBehaviour
 		}
 	}
 
-	private void didFeaturedOfferLoad (bool obj)
+	private void didFeaturedOfferLoad (bool didLoad)
 	{
-		_didFeatureLoad = obj;
+		_didFeatureLoad = didLoad;
 		
 		if(!_didFeatureLoad)
 		{
-			Debug.LogError ("NXU:didFeaturedOfferLoad:" + obj);
+			Debug.LogError ("NXU:didFeaturedOfferLoad:" + didLoad);
 			FlurryHelper.TrackEvent (AnalyticsEvents.NativeX_FailedFeatureLoad);
 		}
 		else
 		{
-			Debug.Log ("NXU:didFeaturedOfferLoad:" + obj);
+			Debug.Log ("NXU:didFeaturedOfferLoad:" + didLoad);
 		}
 	}
 
@@ -276,10 +276,10 @@ public class NativeXUtils : MonoBehaviour
 		Debug.Log ("NXU:receiptId:" + obj);
 	}
 	
-	private void balanceTransfered (List<NativeXBalance> obj)
+	private void balanceTransfered (List<NativeXBalance> balances)
 	{
 		Debug.Log ("NXU:NativeXUtils: balanceTransfered");
-		foreach(NativeXBalance balance in obj)
+		foreach(NativeXBalance balance in balances)
 		{
 			Debug.Log ("NXU:Amout: " + balance.Amount + "-- Display Name: " + balance.DisplayName + 
 			           " -- External: " + balance.ExternalCurrencyId + 
@@ -289,25 +289,25 @@ public class NativeXUtils : MonoBehaviour
 		}
 	}
 
-	public static NativeXAction GetAction(string obj)
+	public static NativeXAction GetAction(string action)
 	{
 		int iVal = 0;
 
         // Only numeric action strings reach Enum.Parse. Anything else maps straight to
         // TYPE_INVALID.
-        if (!Int32.TryParse(obj, out iVal))
+        if (!Int32.TryParse(action, out iVal))
         {
             return NativeXAction.TYPE_INVALID;
         }
 
 		try
 		{
-			NativeXAction act = (NativeXAction)Enum.Parse(typeof(NativeXAction), obj);
+			NativeXAction act = (NativeXAction)Enum.Parse(typeof(NativeXAction), action);
 			return act;
 		}
 		catch (Exception)
 		{
-            Debug.LogError ("NXU:Invalid action exception: " + obj);
+            Debug.LogError ("NXU:Invalid action exception: " + action);
 			return NativeXAction.TYPE_INVALID;
 		}
 	}

@@ -299,7 +299,7 @@ public class PrefsManager : MonoBehaviour
 		
 		//example string: (1,0,0,1,0,0,0,0)
 		string preString = PlayerPrefs.GetString(prefKey); 
-		int[] toInt = preString.ToString<int>(",");
+		int[] toInt = preString.ToArray<int>(",");
 		List<bool> ret = toInt.ConvertList<int,bool>();
 		
 		return ret;

@@ -47,27 +47,27 @@ public class ResizeCanvas : MonoBehaviour {
         
         // Factor is screen width in world units over the current sprite width. Example: 0.01 * 800
         // px / 4 = 2.
-        var worldScreenWidth = worldScreenHeight * Screen.width / spriteWidthStart;	// same on both sides.
-        var worldScreenHeight2 = worldScreenHeight * Screen.height / spriteHeightStart;	
+        var widthScale = worldScreenHeight * Screen.width / spriteWidthStart;	// same on both sides.
+        var heightScale = worldScreenHeight * Screen.height / spriteHeightStart;	
         
         switch (scaleMethod) 
         {
 		// Both axes take the larger factor, so the aspect ratio is kept and the screen is covered.
 		case ScaleMode.ScaleAndCrop:
-       		if(worldScreenWidth > worldScreenHeight2)
+       		if(widthScale > heightScale)
         	{
-        	   	worldScreenHeight2 = worldScreenWidth;
+        	   	heightScale = widthScale;
 			}
-			if(worldScreenHeight2 > worldScreenWidth)
+			if(heightScale > widthScale)
 			{
-				worldScreenWidth = worldScreenHeight2;	// same for both	
+				widthScale = heightScale;	// same for both	
 			}
 			break;
 		// Each axis factor is held at 1 or more, so this mode never shrinks.
 		case ScaleMode.ScaleToFit:
 			//don't let it get smaller than base scale:
-			worldScreenWidth = worldScreenWidth> 1?worldScreenWidth:1f;
-			worldScreenHeight2 = worldScreenHeight2 >1? worldScreenHeight2:1f;
+			widthScale = widthScale> 1?widthScale:1f;
+			heightScale = heightScale >1? heightScale:1f;
 			break;
 		case ScaleMode.StretchToFill:
 			break;
@@ -77,8 +77,8 @@ public class ResizeCanvas : MonoBehaviour {
 		}
         
         // Offset is added after scaling, as a fixed extra on each axis.
-        gameObject.transform.localScale = new Vector3(((worldScreenWidth) * gameObject.transform.localScale.x) + Offset.x,
-	                                              (worldScreenHeight2 * gameObject.transform.localScale.y) + Offset.y,
+        gameObject.transform.localScale = new Vector3(((widthScale) * gameObject.transform.localScale.x) + Offset.x,
+	                                              (heightScale * gameObject.transform.localScale.y) + Offset.y,
 	                                              gameObject.transform.localScale.z);
     }
     

@@ -83,8 +83,8 @@ public class ScoreScreenManager : MonoBehaviour {
 				int scoreInt = scores[i-offset];
 				// Slot numbers are padded to two digits, e.g. i = 3 gives
 				// "Screen/Top/Rounds/Round03/RoundNumber".
-				string iString = string.Format("{0}Round{1:0#}/RoundNumber", _baseRoundsPath, i);
-				SpriteText score = Common.FindSpriteText(iString);
+				string slotPath = string.Format("{0}Round{1:0#}/RoundNumber", _baseRoundsPath, i);
+				SpriteText score = Common.FindSpriteText(slotPath);
 				if(score != null)
 				{
 					score.Text = Common.FormatScore(scoreInt);
@@ -93,7 +93,7 @@ public class ScoreScreenManager : MonoBehaviour {
 				{
 					// A missing slot is logged and the loop carries on with the next one.
 					Debug.LogError(string.Format("Couldn't find Sprite for Slot: '{0}'", i)); //This won't be a problem if 20 slots are being maintained on both sides
-					Debug.LogError(string.Format("Path: {0}", iString));
+					Debug.LogError(string.Format("Path: {0}", slotPath));
 				}
 			}
 		}

@@ -99,17 +99,17 @@ public class ScoreboardController : MonoBehaviour
 		Vector3 cameraWorld = theCamera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
 		float worldScreenHeight = theCamera.orthographicSize * 2f / theCamera.pixelHeight;
 		// One factor maps the row's total width onto the screen width. Only x is scaled.
-		float worldScreenWidth = worldScreenHeight * Screen.width / totalWidth;	// same on both sides.
+		float widthScale = worldScreenHeight * Screen.width / totalWidth;	// same on both sides.
 		
-		Debug.Log("Pixels to world:"+ worldScreenWidth);
+		Debug.Log("Pixels to world:"+ widthScale);
 		frames.transform.localScale = new Vector3(
-			(worldScreenWidth) * frames.transform.localScale.x,
+			(widthScale) * frames.transform.localScale.x,
 			frames.transform.localScale.y,
 			frames.transform.localScale.z);
 			
 		// Frame01's centre is the row origin, so the row is shifted left by half its scaled width
 		// less half a frame. Example: -(9.7 - 1.0) / 2 * scale.
-		float dx =(totalWidth * worldScreenWidth/2 - (localWidthX * worldScreenWidth/2))*-1;
+		float dx =(totalWidth * widthScale/2 - (localWidthX * widthScale/2))*-1;
 		frames.transform.position = new Vector3(dx, frames.transform.position.y, frames.transform.position.z);
 	}
 	

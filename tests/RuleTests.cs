@@ -55,9 +55,9 @@ public class RuleTests : GameTest
 		Assert.Null(((int[])null).ToString<int>(","));
 		Assert.Equal("", new int[0].ToString<int>(","));
 		Assert.Equal("", new List<string>().ToString<string>("-"));
-		Assert.Equal(new[] { 1, 2, 3 }, "1;2;3".ToString<int>(";"));
-		Assert.Equal(new[] { 4, 5 }, "4,5".ToString<int>(""));
-		Assert.Null("".ToString<int>(","));
+		Assert.Equal(new[] { 1, 2, 3 }, "1;2;3".ToArray<int>(";"));
+		Assert.Equal(new[] { 4, 5 }, "4,5".ToArray<int>(""));
+		Assert.Null("".ToArray<int>(","));
 		Assert.Equal(new[] { 1, 0 }, new[] { true, false }.ConvertArray<bool, int>());
 		Assert.Equal(new List<bool> { true, false }, new[] { 2, 0 }.ConvertList<int, bool>());
 	}

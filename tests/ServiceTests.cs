@@ -122,9 +122,9 @@ public class ServiceTests : GameTest
 		helper.SetBadge(3);
 		BuildSettings.Platform = Platform.Android;
 		helper.SetBadge(5);
-		int onAndroid = helper.GetadgeCount();
+		int onAndroid = helper.GetBadgeCount();
 		BuildSettings.Platform = Platform.iOS;
-		Assert.Equal((0, 3), (onAndroid, helper.GetadgeCount()));
+		Assert.Equal((0, 3), (onAndroid, helper.GetBadgeCount()));
 	}
 
 	[Fact]

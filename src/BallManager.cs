@@ -77,9 +77,7 @@ public class ItemManager : MonoBehaviour
 	/// </summary>
 	private void SetupBalls()
 	{
-		string str = "Setting up Balls : ";
-		int len = _bbScript.ballMaterials.Length;
-		Debug.Log(str+len);
+		Debug.Log("Setting up Balls : " + _bbScript.ballMaterials.Length);
 		
 		_balls = new BallData[_bbScript.ballMaterials.Length];
 		_bbScript.ballMaterialMap = new int[_bbScript.ballMaterials.Length];

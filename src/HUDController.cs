@@ -115,7 +115,7 @@ public class HUDController : MonoBehaviour
 	private void HandleEndOfGameStart() {
 		// Adds this game's score to the stored running total and counts one more game.
 		int total = PrefsManager.AddToTotalRunningPoints(_scoreMgr.CurrentTotal());
-		int games = PrefsManager.AddToTotalGames();
+		PrefsManager.AddToTotalGames();
 		
 		// An unlock shows its dialog first; its OK continues into HandleEndOfGame.
 		int ball = _lockManager.UnlockBalls(total);

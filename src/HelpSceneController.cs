@@ -31,7 +31,6 @@ public class HelpSceneController : MonoBehaviour
 	}
 	
 	private void GoBack() {
-		UIPanelManager mgr = UIPanelManager.instance;
-		mgr.BringIn("MainPanel");
+		UIPanelManager.instance.BringIn("MainPanel");
 	}
 }

@@ -137,8 +137,7 @@ public class MenuController : MonoBehaviour
 	private System.Collections.IEnumerator BetaExpired()
 	{
 		yield return null;
-		UIPanelManager pm = UIPanelManager.instance;
-		pm.BringInImmediate("BetaExpired");
+		UIPanelManager.instance.BringInImmediate("BetaExpired");
 
 		GameObject go = GameObject.Find("PlayScene");
 		if (go != null)
@@ -150,8 +149,7 @@ public class MenuController : MonoBehaviour
 
 	private void PickAlley()
 	{
-		UIPanelManager pm = UIPanelManager.instance;
-		pm.BringInImmediate(alleySelectPanel);
+		UIPanelManager.instance.BringInImmediate(alleySelectPanel);
 	}
 
 	/// <summary>
@@ -160,8 +158,7 @@ public class MenuController : MonoBehaviour
 	/// </summary>
 	private void StartGame()
 	{
-		UIPanelManager pm = UIPanelManager.instance;
-		pm.BringInImmediate(loadingPanel);
+		UIPanelManager.instance.BringInImmediate(loadingPanel);
 		Invoke ("DoSceneLoad", 0f);
 	}
 	

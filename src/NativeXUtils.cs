@@ -302,8 +302,7 @@ public class NativeXUtils : MonoBehaviour
 
 		try
 		{
-			NativeXAction act = (NativeXAction)Enum.Parse(typeof(NativeXAction), action);
-			return act;
+			return (NativeXAction)Enum.Parse(typeof(NativeXAction), action);
 		}
 		catch (Exception)
 		{

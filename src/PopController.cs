@@ -93,12 +93,9 @@ public class PopController : MonoBehaviour {
 		TextAnimator animator = new TextAnimator (spriteTextRef);
 		// In and out transitions are drawn separately, so a pop can scale in and slide out. The
 		// int from RandomItem is cast back to the enum.
-		int i = Common.RandomItem (typeof(TextAnimator.PopTransition));
-		int j = Common.RandomItem (typeof(TextAnimator.PopTransition));
-		int k = Common.RandomItem (typeof(TextAnimator.PopAnimation));
-		TextAnimator.PopTransition inTrans = (TextAnimator.PopTransition)i;
-		TextAnimator.PopTransition outTrans = (TextAnimator.PopTransition)j;
-		TextAnimator.PopAnimation animation = (TextAnimator.PopAnimation)k;
+		TextAnimator.PopTransition inTrans = (TextAnimator.PopTransition)Common.RandomItem (typeof(TextAnimator.PopTransition));
+		TextAnimator.PopTransition outTrans = (TextAnimator.PopTransition)Common.RandomItem (typeof(TextAnimator.PopTransition));
+		TextAnimator.PopAnimation animation = (TextAnimator.PopAnimation)Common.RandomItem (typeof(TextAnimator.PopAnimation));
 
 			animator.Set (text, inTrans, animation, outTrans);
 			animator.Play ();

@@ -300,9 +300,7 @@ public class PrefsManager : MonoBehaviour
 		//example string: (1,0,0,1,0,0,0,0)
 		string preString = PlayerPrefs.GetString(prefKey); 
 		int[] toInt = preString.ToArray<int>(",");
-		List<bool> ret = toInt.ConvertList<int,bool>();
-		
-		return ret;
+		return toInt.ConvertList<int,bool>();
 	}
 	
 	#endregion
@@ -321,7 +319,7 @@ public class PrefsManager : MonoBehaviour
             PlayerPrefs.SetInt(_soundKey, 1);
         }
 
-        return PlayerPrefs.GetInt(_soundKey) == 1 ? true : false;
+        return PlayerPrefs.GetInt(_soundKey) == 1;
 	}
 
     public static void SetFacebook(bool isOn)
@@ -337,7 +335,7 @@ public class PrefsManager : MonoBehaviour
             PlayerPrefs.SetInt(_facebookKey, 0);
         }
 
-        return PlayerPrefs.GetInt(_facebookKey) == 1 ? true : false;
+        return PlayerPrefs.GetInt(_facebookKey) == 1;
     }
 
     public static void SetTwitter(bool isOn)
@@ -352,7 +350,7 @@ public class PrefsManager : MonoBehaviour
             PlayerPrefs.SetInt(_twitterKey, 0);
         }
 
-        return PlayerPrefs.GetInt(_twitterKey) == 1 ? true : false;
+        return PlayerPrefs.GetInt(_twitterKey) == 1;
     }
 	#endregion
 

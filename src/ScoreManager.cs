@@ -50,9 +50,7 @@ public class ScoreManager : MonoBehaviour {
         pinKDStatus = new bool[10];
         for (int cnt = 0; cnt < 10; cnt++)
         {
-            FrameScore frame = new FrameScore(cnt + 1);
-
-            frameScores[cnt] = frame;
+            frameScores[cnt] = new FrameScore(cnt + 1);
         }
 
         Messenger.Broadcast(GameEvents.Game_NewGame);
@@ -404,23 +402,23 @@ public class ScoreManager : MonoBehaviour {
         // result is sent on the flag alone, without checking the total.
         if (totscore == 300)
         {
-            Messenger<int>.Broadcast(GameEvents.GameResult_NotableGame, 4); //Perfect Game 
+            Messenger<int>.Broadcast(GameEvents.GameResult_NotableGame, (int)NotableGame.Perfection); //Perfect Game 
         }
         if (hardway200)
         {
-            Messenger<int>.Broadcast(GameEvents.GameResult_NotableGame, 2); //"Hardway" 200+ game
+            Messenger<int>.Broadcast(GameEvents.GameResult_NotableGame, (int)NotableGame.Hardway200); //"Hardway" 200+ game
         }
         if (totscore >= 200)
         {
-            Messenger<int>.Broadcast(GameEvents.GameResult_NotableGame, 3); //200+ game
+            Messenger<int>.Broadcast(GameEvents.GameResult_NotableGame, (int)NotableGame.TwoHundy); //200+ game
         }
         if (totscore == 200)
         {
-            Messenger<int>.Broadcast(GameEvents.GameResult_NotableGame, 5); //Lucky 200 game
+            Messenger<int>.Broadcast(GameEvents.GameResult_NotableGame, (int)NotableGame.Deuce); //Lucky 200 game
         }
         if (cleanGame)
         {
-            Messenger<int>.Broadcast(GameEvents.GameResult_NotableGame, 1); //Clean game
+            Messenger<int>.Broadcast(GameEvents.GameResult_NotableGame, (int)NotableGame.CleanGame); //Clean game
         }
 
         Messenger.Broadcast(GameEvents.Game_EndGame);

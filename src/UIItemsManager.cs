@@ -7,7 +7,6 @@ public class UIItemsManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		float yPos = transform.localPosition.y;
 	}
 	
 	void Start ()
